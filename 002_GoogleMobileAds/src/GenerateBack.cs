@@ -1,0 +1,16 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class GenerateBack : MonoBehaviour {
+	public GameObject backObj;
+	// Use this for initialization
+	void Start () {
+		InvokeRepeating ("CreateObstacle", 0, 5f);
+	}
+
+	void CreateObstacle(){
+		// Every 5 seconds, placed at the latest rock offset so background keeps pace with
+		// obstacles.
+		Instantiate (backObj, backObj.transform.position + (Generate.numrock * 7.5f)*Vector3.right, backObj.transform.rotation);
+	}
+}
