@@ -69,7 +69,11 @@ public static class Program
 		} catch (Exception e) {
 			Console.WriteLine("error: " + e.Message);
 		}
-		Engine.Load();
+		// As in the engine, a scene asked for loads, and its first frame runs before any more input.
+		if (Engine.pending >= 0) {
+			Engine.Load();
+			Engine.Frame();
+		}
 	}
 
 	// What a scene's button or slider does: the method on the object's component that has it.

@@ -60,12 +60,13 @@ public static class Scenes
 		new GameObject("Menu").AddComponent<Menu>();
 	}
 
-	// A jump of 250 rises 1.3 units and flies about 5 units: it clears a gap of 3.5 to 4 units
-	// when taken near a rock's edge, while an untimed run falls into the first gap.
+	// Rocks are tall columns. A jump of 250 rises 1.3 units and flies about 5: taken near a rock's
+	// edge it clears the gap of 2.5 to 3 units, while an untimed run falls down the first gap's wall.
 	static void BuildRunner()
 	{
 		GameObject player = new GameObject("Player");
 		player.tag = "Player";
+		player.transform.localPosition = new Vector3(0, 4.5f, 0);
 		player.AddComponent<Rigidbody2D>();
 		player.AddComponent<BoxCollider2D>();
 		player.AddComponent<Player>().jumpForce = new Vector2(0, 250);
@@ -74,15 +75,15 @@ public static class Scenes
 		GameObject rock = Engine.Prefab(new GameObject("Rock"));
 		rock.AddComponent<Obstacle>();
 		rock.AddComponent<BoxCollider2D>();
-		rock.transform.localPosition = new Vector3(0, -1, 0);
-		rock.transform.localScale = new Vector3(4, 1, 1);
+		rock.transform.localPosition = new Vector3(2, -6, 0);
+		rock.transform.localScale = new Vector3(5, 20, 1);
 		new GameObject("Rocks").AddComponent<Generate>().rocks = rock;
 		GameObject back = Engine.Prefab(new GameObject("Back"));
 		back.AddComponent<Obstacle>();
-		back.transform.localPosition = new Vector3(0, 0, 10);
+		back.transform.localPosition = new Vector3(2, 4.5f, 10);
 		new GameObject("Backs").AddComponent<GenerateBack>().backObj = back;
 		GameObject planet = new GameObject("Planet");
-		planet.transform.localPosition = new Vector3(0, 4, 20);
+		planet.transform.localPosition = new Vector3(0, 9, 20);
 		planet.AddComponent<Rigidbody2D>().gravityScale = 0;
 		planet.AddComponent<PlanetRunner>();
 		new GameObject("Menu").AddComponent<Menu>();

@@ -23,7 +23,7 @@ namespace UnityEngine
 		public static void Destroy(Object obj)
 		{
 			GameObject go = obj as GameObject;
-			if (go == null) {
+			if ((object)go == null) {
 				Component c = (Component)obj;
 				c.destroyed = true;
 				c.gameObject.components.Remove(c);
