@@ -22,10 +22,7 @@ public static class Program
 				speakerPath = args[i + 1];
 			}
 		}
-		Scenes.Register();
-		Application.LoadLevel(0);
-		Engine.Load();
-		Engine.Frame();
+		Boot();
 		string line;
 		while ((line = Console.ReadLine()) != null) {
 			Run(line);
@@ -33,6 +30,14 @@ public static class Program
 		if (speakerPath != null) {
 			WriteWav(speakerPath);
 		}
+	}
+
+	public static void Boot()
+	{
+		Scenes.Register();
+		Application.LoadLevel(0);
+		Engine.Load();
+		Engine.Frame();
 	}
 
 	public static void Run(string line)
