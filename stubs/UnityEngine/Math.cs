@@ -52,8 +52,6 @@ namespace UnityEngine
 				a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
 		}
 
-		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
-
 		// Degrees about Z, then X, then Y, as the engine turns.
 		public static Quaternion Euler(Vector3 euler)
 		{

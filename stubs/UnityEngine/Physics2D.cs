@@ -51,12 +51,9 @@ namespace UnityEngine
 				velocity.y = 0;
 			}
 			transform.position = a;
-			if (contacts.Add(pair)) {
-				foreach (MonoBehaviour script in gameObject.components.OfType<MonoBehaviour>().ToList()) {
-					Engine.Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = other });
-				}
-				foreach (MonoBehaviour script in other.components.OfType<MonoBehaviour>().ToList()) {
-					Engine.Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = gameObject });
+			foreach (GameObject hit in contacts.Add(pair) ? new[] { gameObject, other } : new GameObject[0]) {
+				foreach (MonoBehaviour script in hit.components.OfType<MonoBehaviour>().ToList()) {
+					Engine.Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = hit == other ? gameObject : other });
 				}
 			}
 		}
