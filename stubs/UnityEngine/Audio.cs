@@ -2,7 +2,6 @@
 // sources played on frame time (unscaled) and summed into the speaker's output.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -143,7 +142,7 @@ namespace UnityEngine
 		{
 			Microphone.Record();
 			float[] mix = new float[FrameSamples];
-			foreach (AudioSource s in Engine.objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<AudioSource>()).ToList()) {
+			foreach (AudioSource s in Engine.Active<AudioSource>()) {
 				if (s.enabled) {
 					s.Advance(mix);
 				}

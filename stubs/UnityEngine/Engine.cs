@@ -63,7 +63,7 @@ namespace UnityEngine
 		{
 			time += Time.deltaTime;
 			AwakeNew();
-			List<MonoBehaviour> behaviours = objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList();
+			List<MonoBehaviour> behaviours = Active<MonoBehaviour>();
 			foreach (MonoBehaviour b in behaviours) {
 				if (Runs(b) && !b.started) {
 					b.started = true;
@@ -127,12 +127,18 @@ namespace UnityEngine
 
 		internal static void AwakeNew()
 		{
-			foreach (Component c in objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components).ToList()) {
+			foreach (Component c in Active<Component>()) {
 				if (!c.awoken && !c.destroyed) {
 					c.awoken = true;
 					c.Wake();
 				}
 			}
+		}
+
+		// The components of active objects, as they are now.
+		internal static List<T> Active<T>()
+		{
+			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).ToList();
 		}
 
 		private static bool Runs(MonoBehaviour b)

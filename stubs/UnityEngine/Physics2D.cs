@@ -17,13 +17,14 @@ namespace UnityEngine
 
 		internal static void Step(float dt)
 		{
-			List<GameObject> active = Engine.objects.Where(o => o.activeInHierarchy).ToList();
-			foreach (Rigidbody2D body in active.Select(o => o.GetComponent<Rigidbody2D>()).Where(b => b != null)) {
+			foreach (Rigidbody2D body in Engine.Active<Rigidbody2D>()) {
 				body.velocity.y -= 9.81f * body.gravityScale * dt;
 				body.transform.position = body.transform.position + body.velocity * dt;
 				if (body.GetComponent<BoxCollider2D>() != null) {
-					foreach (GameObject other in active.Where(o => o != body.gameObject && o.GetComponent<BoxCollider2D>() != null)) {
-						body.Collide(other);
+					foreach (BoxCollider2D other in Engine.Active<BoxCollider2D>()) {
+						if (other.gameObject != body.gameObject) {
+							body.Collide(other.gameObject);
+						}
 					}
 				}
 			}
@@ -51,7 +52,10 @@ namespace UnityEngine
 				velocity.y = 0;
 			}
 			transform.position = a;
-			foreach (GameObject hit in contacts.Add(pair) ? new[] { gameObject, other } : new GameObject[0]) {
+			if (!contacts.Add(pair)) {
+				return;
+			}
+			foreach (GameObject hit in new[] { gameObject, other }) {
 				foreach (MonoBehaviour script in hit.components.OfType<MonoBehaviour>().ToList()) {
 					Engine.Send(script, "OnCollisionEnter2D", new Collision2D { gameObject = hit == other ? gameObject : other });
 				}
