@@ -62,7 +62,7 @@ public static class Program
 			case "show":
 				if (words.Length == 1) {
 					foreach (GameObject o in Engine.objects) {
-						Console.WriteLine(o.name + ": " + (o.activeSelf ? "active " : "inactive ") + o.transform.position);
+						Console.WriteLine(Describe(o));
 					}
 				} else {
 					Show(Find(line.Trim().Substring(4).Trim()));
@@ -105,9 +105,14 @@ public static class Program
 		return found;
 	}
 
+	static string Describe(GameObject o)
+	{
+		return o.name + ": " + (o.activeSelf ? "active " : "inactive ") + o.transform.position;
+	}
+
 	static void Show(GameObject target)
 	{
-		Console.WriteLine(target.name + ": " + (target.activeSelf ? "active " : "inactive ") + target.transform.position);
+		Console.WriteLine(Describe(target));
 		foreach (Component c in target.components) {
 			IEnumerable<MemberInfo> members = c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Cast<MemberInfo>()
 				.Concat(c.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => p.GetIndexParameters().Length == 0))

@@ -153,14 +153,14 @@ namespace UnityEngine
 		private void Advance(float[] mix)
 		{
 			float[] frame = new float[FrameSamples];
-			for (int k = 0; isPlaying && playing != null && k < FrameSamples; k++) {
-				int index = (int)((time + (float)k / Engine.SampleRate * pitch) * playing.frequency);
-				if (index >= playing.samples && !loop) {
-					break;
-				}
-				frame[k] = playing.data[index % playing.samples] * volume;
-			}
 			if (isPlaying && playing != null) {
+				for (int k = 0; k < FrameSamples; k++) {
+					int index = (int)((time + (float)k / Engine.SampleRate * pitch) * playing.frequency);
+					if (index >= playing.samples && !loop) {
+						break;
+					}
+					frame[k] = playing.data[index % playing.samples] * volume;
+				}
 				time += (float)FrameSamples / Engine.SampleRate * pitch;
 				if (time >= playing.length) {
 					if (loop) {
