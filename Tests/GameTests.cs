@@ -56,6 +56,15 @@ public class GameTests
 		Assert.True(Find("Parrot").GetComponent<AudioSource>().isPlaying);
 	}
 
+	[Fact]
+	public void ParrotHearsAShoutThatBeginsAfterTheTakesFirstSamples()
+	{
+		Start(null);
+		Engine.micInput = Enumerable.Repeat(0f, 300).Concat(Enumerable.Repeat(0.5f, 4410)).ToArray();
+		Run("load Parrot", "wait 0.2");
+		Assert.Contains("start1", output.ToString());
+	}
+
 	[Theory]
 	[InlineData("Parrot")]
 	[InlineData("Repeater")]
@@ -126,6 +135,7 @@ public class GameTests
 	{
 		Start(null, "load Pet");
 		Assert.Contains("warning: Microphone not connected!", output.ToString());
+		Assert.DoesNotContain("Exception", output.ToString());
 	}
 
 	[Fact]
@@ -176,7 +186,8 @@ public class GameTests
 		Run("wait 3");
 		Assert.Equal("Max Score - 2", Find("MaxScoreText").GetComponent<Text>().text);
 		Assert.Equal(0, Player.score);
-		Run("wait 1", "call Player Reinit");
+		Run("wait 1", "touch 1", "wait 0.1", "touch 0", "call Player Reinit");
+		Assert.Equal(0, Player.score);
 		Assert.InRange(Find("Player").transform.position.x, 0, 0.1f);
 	}
 
@@ -215,7 +226,7 @@ public class GameTests
 		Assert.True(Find("Pattern").activeSelf && Find("CrossToggle").GetComponent<Toggle>().isOn);
 		Run("wait 0.2");
 		Assert.False(Find("Pattern").activeSelf || Find("CrossToggle").GetComponent<Toggle>().isOn);
-		Assert.Equal(25f, Find("Cross1").GetComponent<Image>().color.a);
+		Assert.Equal(1f, Find("Cross1").GetComponent<Image>().color.a);
 	}
 
 	[Fact]
@@ -243,7 +254,7 @@ public class GameTests
 		Run("call Menu Experience Planets", "call Menu BackToMenu");
 		Assert.EndsWith("interstitial YOUR_INTERSTITIAL_AD_UNIT_ID loaded\ninterstitial YOUR_INTERSTITIAL_AD_UNIT_ID shown\n"
 			+ "interstitial YOUR_INTERSTITIAL_AD_UNIT_ID closed\ninterstitial YOUR_INTERSTITIAL_AD_UNIT_ID destroyed\n"
-			+ "banner YOUR_MAIN_BANNER_AD_UNIT_ID shown: SmartBanner at Bottom\n", output.ToString());
+			+ "banner YOUR_MAIN_BANNER_AD_UNIT_ID destroyed\nbanner YOUR_MAIN_BANNER_AD_UNIT_ID shown: SmartBanner at Bottom\n", output.ToString());
 	}
 
 	[Fact]
@@ -270,7 +281,7 @@ public class GameTests
 		Start(null, "load MainMenu", "load Planets", "call Ads ShowPBanner", "call Ads HidePBanner", "show Adz");
 		Assert.Single(Engine.objects, o => o.name == "Ads");
 		Assert.Same(AdsManager.manager, Find("Ads").GetComponent<AdsManager>());
-		Assert.EndsWith("banner YOUR_PLAY_BANNER_AD_UNIT_ID shown: Banner at BottomLeft\nbanner YOUR_PLAY_BANNER_AD_UNIT_ID hidden\n"
+		Assert.EndsWith("banner YOUR_PLAY_BANNER_AD_UNIT_ID destroyed\nbanner YOUR_PLAY_BANNER_AD_UNIT_ID shown: Banner at BottomLeft\nbanner YOUR_PLAY_BANNER_AD_UNIT_ID hidden\n"
 			+ "error: no object Adz\n", output.ToString());
 	}
 }

@@ -48,10 +48,10 @@ public class AdsManager : MonoBehaviour
 	}
 
 	public void ShowMBanner(){
-		// Hide is wrapped so a failure there never stops the fresh banner below from being
+		// Destroy is wrapped so a failure there never stops the fresh banner below from being
 		// created.
 		try {
-			bannerViewM.Hide();
+			bannerViewM.Destroy();
 		} catch {}
 		bannerViewM = new BannerView("YOUR_MAIN_BANNER_AD_UNIT_ID", AdSize.SmartBanner, AdPosition.Bottom);
 		request = new AdRequest.Builder()
@@ -67,7 +67,7 @@ public class AdsManager : MonoBehaviour
 
 	public void ShowPBanner(){
 		try {
-			bannerViewP.Hide();
+			bannerViewP.Destroy();
 		} catch {}
 		bannerViewP = new BannerView("YOUR_PLAY_BANNER_AD_UNIT_ID", AdSize.Banner, AdPosition.BottomLeft);
 		request = new AdRequest.Builder()

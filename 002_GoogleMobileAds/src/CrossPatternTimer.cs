@@ -19,7 +19,7 @@ public class CrossPatternTimer : MonoBehaviour {
 				// On fade-out, unticks the toggle and deactivates the pattern, resetting alpha
 				// first so it shows again when reactivated.
 				GameObject.Find ("CrossToggle").GetComponent<Toggle> ().isOn = false;
-				image.color = new Color (255,255,255,25f);
+				image.color = new Color (255,255,255,1f);
 				gameObject.SetActive (false);
 				this.enabled = false;
 			}

@@ -21,6 +21,11 @@ public class MicRepeat : MonoBehaviour
 	{
 		
 		audioS = GetComponent<AudioSource>();
+		// With no microphone there is nothing to hear, so Update never runs.
+		if (Microphone.devices.Length <= 0) {
+			enabled = false;
+			return;
+		}
 		// Loops a 1-second buffer at 44100 Hz from the first microphone.
 		audioC = Microphone.Start(Microphone.devices[0], true, 1 ,44100);
 
@@ -66,10 +71,10 @@ public class MicRepeat : MonoBehaviour
 
 	float GetAveragedVolume()
 	{
-		// Reads only the first 256 samples of the clip.
+		// Reads the 256 samples the microphone wrote last.
 		float[] data = new float[256];
 		float a = 0;
-		audioC.GetData(data, 0);
+		audioC.GetData(data, Mathf.Max(0, Microphone.GetPosition(null) - 256));
 		foreach (float s in data)
 		{
 			a += Mathf.Abs(s);

@@ -22,6 +22,8 @@ public class MicSaver : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
+		// Get the audio source
+		goAudioSource = GetComponent<AudioSource>();
 		// Check for at least one microphone
 		if (Microphone.devices.Length <= 0)
 		{
@@ -38,8 +40,6 @@ public class MicSaver : MonoBehaviour
 				// These are the normal values the Unity devs use in their examples regardless of the platform
 				maxFreq = 44100;
 			}
-			// Get the audio source
-			goAudioSource = GetComponent<AudioSource>();
 		}
 	}
 	/// <summary>

@@ -16,6 +16,11 @@ public class MicroRepeater : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		audioS = GetComponent<AudioSource>();
+		// With no microphone there is nothing to hear, so Update never runs.
+		if (Microphone.devices.Length <= 0) {
+			enabled = false;
+			return;
+		}
 
 		// Records into a looping one-second clip at 44100 Hz.
 		audioS.clip = Microphone.Start(Microphone.devices[0], true, 1, 44100);

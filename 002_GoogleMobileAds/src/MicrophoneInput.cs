@@ -17,6 +17,11 @@ public class MicrophoneInput : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		audioS = GetComponent<AudioSource>();
+		// With no microphone there is nothing to hear, so Update never runs.
+		if (Microphone.devices.Length <= 0) {
+			enabled = false;
+			return;
+		}
 
 		audioS.clip = Microphone.Start(Microphone.devices[0], true, 1, 44100);
 		audioS.loop = true;

@@ -6,7 +6,7 @@ public class Player : MonoBehaviour {
 	public Vector2 jumpForce = new Vector2(0, 100);
 	
 	/// <summary>
-	/// Static, so it survives the scene reload; Die must reset it.
+	/// Static, so it survives the scene reload; Die and Reinit must reset it.
 	/// </summary>
 	public static int score = 0;
 	private bool jumping;
@@ -53,6 +53,7 @@ public class Player : MonoBehaviour {
 	}
 
 	public void Reinit () {
+		score = 0;
 		Application.LoadLevel(Application.loadedLevel);
 	}
 

@@ -60,6 +60,12 @@ namespace GoogleMobileAds.Api
 			}
 			shown = false;
 		}
+
+		public void Destroy()
+		{
+			shown = false;
+			Console.WriteLine("banner " + adUnitId + " destroyed");
+		}
 	}
 
 	public class InterstitialAd

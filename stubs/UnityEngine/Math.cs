@@ -83,6 +83,8 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
 
+		public static int Max(int a, int b) { return Math.Max(a, b); }
+
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
 	}
 
