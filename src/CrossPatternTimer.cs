@@ -15,7 +15,7 @@ public class CrossPatternTimer : MonoBehaviour {
 			// Alpha drops by deltaTime/5 each frame, so a fully opaque image fades out in about 5
 			// seconds.
 			image.color = new Color (255,255,255,image.color.a - Time.deltaTime/5f);
-			if (image.color.a <= 000) {
+			if (image.color.a <= 0) {
 				// On fade-out, unticks the toggle and deactivates the pattern, resetting alpha
 				// first so it shows again when reactivated.
 				GameObject.Find ("CrossToggle").GetComponent<Toggle> ().isOn = false;

@@ -5,10 +5,10 @@ public class GenerateBack : MonoBehaviour {
 	public GameObject backObj;
 	// Use this for initialization
 	void Start () {
-		InvokeRepeating ("CreateObstacle", 0, 5f);
+		InvokeRepeating ("CreateBack", 0, 5f);
 	}
 
-	void CreateObstacle(){
+	void CreateBack(){
 		// Every 5 seconds, placed at the latest rock offset so background keeps pace with
 		// obstacles.
 		Instantiate (backObj, backObj.transform.position + (Generate.numrock * 7.5f)*Vector3.right, backObj.transform.rotation);

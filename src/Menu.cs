@@ -7,8 +7,7 @@ public class Menu : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// -1 keeps the screen from dimming or sleeping.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		if (Application.loadedLevelName == "MainMenu") {
 			GameObject.Find ("Ads").GetComponent<AdsManager> ().ShowMBanner ();
 			// The tutorial menu shows only on the very first launch.
@@ -118,7 +117,6 @@ public class Menu : MonoBehaviour {
 			break;
 		default:
 			foreach (GameObject camera in GameObject.FindGameObjectsWithTag("Camera")) {
-				camera.transform.position = new Vector3 (3667,3.9f,-63.2f);
 				camera.transform.position = new Vector3 (3667,3.9f,-63.2f);
 			}
 			break;

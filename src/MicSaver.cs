@@ -84,19 +84,19 @@ public class MicSaver : MonoBehaviour
 		Invoke ("Bitting", .5f);
 		GameObject.Find ("talking").GetComponent<Animator> ().SetFloat("Talk", 0f);
 		GameObject.Find ("talking").GetComponent<Animator> ().Play ("Eat");
-		GameObject Shap = Instantiate (tarta) as GameObject;
+		GameObject cake = Instantiate (tarta);
 		// The cake is parented to the armature; CakeDiss removes it when it reaches its end
 		// position.
-		Shap.transform.parent = (GameObject.Find("Armature")).transform;
+		cake.transform.parent = GameObject.Find("Armature").transform;
 
 	}
 	public void Ducha(){
 		goAudioSource.PlayOneShot (shower);
-		GameObject Shap = Instantiate (ducha) as GameObject;
-		Shap.transform.parent = (GameObject.Find("Armature")).transform;
+		GameObject showerObject = Instantiate (ducha);
+		showerObject.transform.parent = GameObject.Find("Armature").transform;
 		// Places the shower at a fixed pose under the armature, turned 180 degrees about Y.
-		Shap.transform.localPosition = new Vector3 (0f, -0.243f, 1.225f);
-		Shap.transform.localRotation = Quaternion.Euler(new Vector3(0,180,0));
+		showerObject.transform.localPosition = new Vector3 (0f, -0.243f, 1.225f);
+		showerObject.transform.localRotation = Quaternion.Euler(new Vector3(0,180,0));
 
 	}
 	void Bitting(){
